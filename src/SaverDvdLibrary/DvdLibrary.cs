@@ -137,7 +137,7 @@ namespace SaverDvdLibrary
                     info.MDRDVD.MPAARating = movie.MPAARating;
                     if (movie.Year != 0)
                     {
-                        info.MDRDVD.releaseDate = movie.Year + "01 01";
+                        info.MDRDVD.releaseDate = movie.Year + " 01 01";
                     }
 
                     string genre = string.Empty;
