@@ -62,7 +62,7 @@ namespace MetaVideoEditorEvolved.Helper
         {
             File.AppendAllText(
                 Path.Combine(Path.GetTempPath(), this.FileName + ".log"),
-                string.Format("{0:u} Error {1}{2}{3}{2}", DateTime.Now, message, Environment.NewLine, exception));
+                string.Format("{0:u} Error {1}{2}{3}{2}", DateTime.UtcNow, message, Environment.NewLine, exception));
         }
     }
 

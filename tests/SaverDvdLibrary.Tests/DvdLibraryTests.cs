@@ -86,9 +86,12 @@ namespace SaverDvdLibrary.Tests
             File.Delete(dvdIdFile);
             File.WriteAllText(Path.Combine(media, "movie.avi"), string.Empty);
             saver.SaveMovie(Path.Combine(media, "movie.avi"), new Movie() { Title = "Aliens" });
-            Assert.Equal("Aliens", Read<Disc>(dvdIdFile).Name);
+            disc = Read<Disc>(dvdIdFile);
+            Assert.Equal("Aliens", disc.Name);
             Assert.Equal(2, Directory.GetFiles(media).Length);
-            Assert.Single(Directory.GetFiles(this.folder, "*", SearchOption.AllDirectories), f => f.EndsWith(".xml"));
+
+            // An empty cache folder would put the info file in the current folder.
+            Assert.False(File.Exists(disc.ID + ".xml"));
         }
 
         /// <summary>
