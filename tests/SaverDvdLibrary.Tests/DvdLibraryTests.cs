@@ -14,7 +14,8 @@ namespace SaverDvdLibrary.Tests
 
     /// <summary>
     /// The jobs of the saver, through DvdLibrary and ConfigurationManager. The settings file is one
-    /// per machine, so these tests stay in one class, which xunit runs one test at a time.
+    /// per machine, so these tests stay in one class, which xunit runs one test at a time, and each
+    /// puts the settings back as it found them.
     /// </summary>
     public class DvdLibraryTests : IDisposable
     {
@@ -30,6 +31,11 @@ namespace SaverDvdLibrary.Tests
         private readonly string folder = Path.Combine(Path.GetTempPath(), "DvdLibraryTests", Guid.NewGuid().ToString());
 
         /// <summary>
+        /// The machine's settings before the test, restored after it; null when there were none.
+        /// </summary>
+        private readonly byte[] settings;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="DvdLibraryTests"/> class: creates the settings
         /// folder, as the host's install does, and a media folder.
         /// </summary>
@@ -37,14 +43,20 @@ namespace SaverDvdLibrary.Tests
         {
             Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
             Directory.CreateDirectory(Path.Combine(this.folder, "media"));
+            this.settings = File.Exists(SettingsFile) ? File.ReadAllBytes(SettingsFile) : null;
         }
 
         /// <summary>
-        /// Removes the test's folder.
+        /// Removes the test's folder and restores the machine's settings.
         /// </summary>
         public void Dispose()
         {
             Directory.Delete(this.folder, true);
+            File.Delete(SettingsFile);
+            if (this.settings != null)
+            {
+                File.WriteAllBytes(SettingsFile, this.settings);
+            }
         }
 
         /// <summary>
