@@ -48,7 +48,7 @@ namespace DvdLibraryHost
             {
                 string[] pair = argument.Split(new[] { '=' }, 2);
                 string value = pair.Length == 2 ? pair[1] : null;
-                switch (pair[0])
+                switch (value == null ? null : pair[0])
                 {
                     case "Title": movie.Title = value; break;
                     case "Year": movie.Year = int.Parse(value); break;
