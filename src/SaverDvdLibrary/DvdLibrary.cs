@@ -245,10 +245,12 @@ namespace SaverDvdLibrary
                     }
 
                     image.Save(Path.Combine(mediaLocation, "folder.jpg"));
+                    image.Dispose();
                     break;
                 }
 
                 File.Copy(posterUri.LocalPath, Path.Combine(mediaLocation, "folder.jpg"), true);
+                break;
             }
 
             if (backdrops.Any())
@@ -262,6 +264,7 @@ namespace SaverDvdLibrary
                         if (image != null)
                         {
                             image.Save(Path.Combine(mediaLocation, fileName));
+                            image.Dispose();
                         }
                     }
                     else
@@ -279,6 +282,7 @@ namespace SaverDvdLibrary
                             if (image != null)
                             {
                                 image.Save(Path.Combine(mediaLocation, "banner.jpg"));
+                                image.Dispose();
                             }
                         }
                         else
