@@ -19,9 +19,7 @@ namespace SaverDvdLibrary
         /// </summary>
         static ConfigurationManager()
         {
-            // The single-argument Combine only returns the common application data folder; the
-            // next line appends the fixed relative path to the config file.
-            configurationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
+            configurationPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             configurationPath = Path.Combine(configurationPath, @"MetaVideoEditorEvolved\AddIn\SaverDvdLibrary.config");
         }
 
