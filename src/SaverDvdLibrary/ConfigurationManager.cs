@@ -50,8 +50,6 @@ namespace SaverDvdLibrary
             {
                 using (StreamReader reader = new StreamReader(configurationPath))
                 {
-                    // A root element of another type yields null through the as-cast instead of
-                    // throwing.
                     configurationAddIn = serializer.Deserialize(reader) as ConfigurationAddIn;
                 }
             }
