@@ -40,7 +40,7 @@ namespace SaverDvdLibrary
         /// <summary>
         /// Deserializes this instance.
         /// </summary>
-        /// <returns>returns the deserialized configuration from the file. The default constructor otherwise</returns>
+        /// <returns>returns the deserialized configuration from the file. Null otherwise</returns>
         public static ConfigurationAddIn Deserialize()
         {
             // Stays null when no file exists, so callers must build and save their own defaults.
