@@ -1,6 +1,5 @@
 namespace SaverDvdLibrary
 {
-    using System.Xml.Serialization;
     /// <summary>
     /// The configuration add in
     /// </summary>
