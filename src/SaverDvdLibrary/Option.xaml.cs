@@ -31,7 +31,7 @@ namespace SaverDvdLibrary
 
             if (this.configurationAddIn != null)
             {
-                InfoCacheFolder.Text = this.configurationAddIn.InfoCacheFolder;
+                textBoxInfoCacheFolder.Text = this.configurationAddIn.InfoCacheFolder;
                 // Setting Text selects the matching name; a stored value that matches no level
                 // leaves the box showing that text unselected.
                 comboBoxTraceLevel.Text = this.configurationAddIn.TraceLevel;
@@ -54,7 +54,7 @@ namespace SaverDvdLibrary
             // The text is stored as typed; an empty value makes the saver fall back to Debug level
             // on its next construction.
             this.configurationAddIn.TraceLevel = this.comboBoxTraceLevel.Text;
-            this.configurationAddIn.InfoCacheFolder = this.InfoCacheFolder.Text;
+            this.configurationAddIn.InfoCacheFolder = this.textBoxInfoCacheFolder.Text;
 
             // Settings reach disk here, but the saver applies its trace level only in its
             // constructor, so a new level takes effect after reload.
@@ -85,7 +85,7 @@ namespace SaverDvdLibrary
             // Any other result, such as Cancel, keeps the current folder text.
             if (result == System.Windows.Forms.DialogResult.OK)
             {
-                this.InfoCacheFolder.Text = folderBrowser.SelectedPath;
+                this.textBoxInfoCacheFolder.Text = folderBrowser.SelectedPath;
             }
         }
     }
